@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public abstract class BackgroundController : MonoBehaviour {
+	public abstract void Cheer(bool soundFx);
+}

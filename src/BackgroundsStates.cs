@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+using FH.Core.Architecture.WritableData;
+
+[CreateAssetMenu(fileName = "BackgroundsStates", menuName = "BBB/BackgroundsStates")]
+public class BackgroundsStates : WritableScriptableObject<BackgroundsStatesData> { }
+
+[Serializable]
+public class BackgroundsStatesData {
+    [SerializeField] int currentBackgroundId;
+    public int CurrentBackgroundId { get { return currentBackgroundId; } set { currentBackgroundId = value; } }
+}

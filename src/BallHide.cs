@@ -1,0 +1,8 @@
+using UnityEngine;
+using EVROLIN;
+
+public class BallHide : MonoBehaviour {
+    public void Hide() {
+        gameObject.SetActive(false);
+    }
+}

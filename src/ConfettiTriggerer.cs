@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ConfettiTriggerer : MonoBehaviour
+{
+    public void Trigger()
+    {
+        ParticlesSystemRestarter.ForcePlayFromBegin(Entry.Instance.confetti);
+    }
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+namespace EVROLIN{
+    [RequireComponent(typeof(AudioSource))]
+    public class SoundEffectController: MonoBehaviour{
+        private AudioSource audioSource;
+        private void Start()
+        {
+            audioSource = GetComponent<AudioSource>();
+            audioSource.mute = !EVROLIN.SoundManager.EffectOn;
+            EVROLIN.SoundManager.OnAudioSettingChange += SoundManager_OnSoundSettingChange;
+        }
+
+        private void SoundManager_OnSoundSettingChange()
+        {
+            audioSource.mute = !EVROLIN.SoundManager.EffectOn;
+        }
+
+        public void OnDestroy()
+        {
+            EVROLIN.SoundManager.OnAudioSettingChange -= SoundManager_OnSoundSettingChange;
+        }
+    }
+}

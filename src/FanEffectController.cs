@@ -1,0 +1,43 @@
+using FH.Core.Gameplay.HelperComponent;
+using UnityEngine;
+
+public class FanEffectController : MonoBehaviour
+{
+    [SerializeField]
+    private AudioSource windChangeSoundFx;
+
+    [SerializeField]
+    private Animator fanAnimator;
+
+    [SerializeField]
+    private Rotator fanRotator;
+
+    [SerializeField]
+    private float fanSpeedFactor;
+
+    private BallFlapper ballFlapper;
+
+    public void Start()
+    {
+        ballFlapper = Entry.Instance.ballGameObject.GetComponent<BallFlapper>();
+        ballFlapper.OnWindChange += BallFlapper_OnWindChange;
+    }
+
+    private void BallFlapper_OnWindChange()
+    {
+        if (Entry.Instance.gameModes.Mode != GameModes.GameMode.Wind)
+        {
+            return;
+        }
+
+        windChangeSoundFx.Play();
+        fanAnimator.SetTrigger("WindChange");
+        SetFanSpeed();
+    }
+
+    private void SetFanSpeed()
+    {
+        float radZAngle = ballFlapper.LeftWind.magnitude * fanSpeedFactor;
+        fanRotator.AngularSpeed = new Vector3(0, 0, radZAngle);
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using FMod;
+
+public class LocalNotificationHandler : MonoBehaviour {	
+
+	void Start () {
+	}
+}

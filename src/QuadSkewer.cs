@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class QuadSkewer : MonoBehaviour {
+	
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}
