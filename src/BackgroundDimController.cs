@@ -11,7 +11,7 @@ public class BackgroundDimController : MonoBehaviour {
 	    if (newStage == GameStages.Stage.Playing)
 	        dimmer.SetGameObjectActive(false);
 	    
-	    if (newStage == GameStages.Stage.Paused)
+	    if (newStage == GameStages.Stage.NotInGame)
 	        dimmer.SetGameObjectActive(true);
 	}
 }

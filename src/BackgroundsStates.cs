@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using FH.Core.Architecture.WritableData;
+using FENRADEX.Core.Architecture.WritableData;
 
 [CreateAssetMenu(fileName = "BackgroundsStates", menuName = "BBB/BackgroundsStates")]
 public class BackgroundsStates : WritableScriptableObject<BackgroundsStatesData> { }

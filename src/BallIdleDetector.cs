@@ -4,8 +4,6 @@
  * for Freezing, and disable it otherwise. After firing, Update disables the component, so the
  * event fires at most once per entry into Freezing.
  */
-using FENRADEX.Core.Architecture.Event.Components;
-using FENRADEX.Core.Architecture.Variables;
 using UnityEngine;
 
 public class BallIdleDetector : MonoBehaviour {

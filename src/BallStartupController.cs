@@ -3,7 +3,6 @@
  * turns simulation back on. The coroutine starts from Awake, so this runs once when the object
  * loads.
  */
-using FENRADEX.Core.Architecture.Event;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,7 +1,7 @@
 /*
  * Makes the current background's crowd cheer on every score. Cheer gets true when the shot ended
  * in a trick shot or began a new high score. The background controller is fetched when play starts
- * from Ready, so that stage change must come before the first score.
+ * from NotInGame, so that stage change must come before the first score.
  */
 using UnityEngine;
 
@@ -29,7 +29,7 @@ public class BasketCheeringController : MonoBehaviour {
 
     private void GameStages_OnStageChanged(GameStages.Stage oldStage, GameStages.Stage newStage) {
 
-        if (newStage == GameStages.Stage.Playing && oldStage == GameStages.Stage.Ready) {
+        if (newStage == GameStages.Stage.Playing && oldStage == GameStages.Stage.NotInGame) {
 
             // Re-fetched on every round start, so a background changed between rounds is picked
             // up.

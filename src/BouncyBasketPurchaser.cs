@@ -127,7 +127,7 @@ public class BouncyBasketPurchaser : MonoBehaviour {
 
 	private void UnlockBall(int ballId) {
 		SpinBallController.UnlockNewBall(0, ballId, !isPurchasing);
-		if (isPurchasing && Entry.Instance.gameStages.CurrentStage == GameStages.Stage.MENU) {
+		if (isPurchasing && Entry.Instance.gameStages.CurrentStage == GameStages.Stage.NotInGame) {
 			spinBallController.ShowUnlockedBall(ballId);
 		}
 	}

@@ -65,12 +65,12 @@ public class CoinsManager : MonoBehaviour
         GameStages.Stage oldStage,
         GameStages.Stage newStage)
     {
-        if (newStage == GameStages.Stage.Playing && oldStage == GameStages.Stage.Pause)
+        if (newStage == GameStages.Stage.Playing && oldStage == GameStages.Stage.NotInGame)
         {
             currentGameCoins = 0;
         }
         
-        if (newStage == GameStages.Stage.Pause)
+        if (newStage == GameStages.Stage.NotInGame)
         {
             SaveCurrentGameCoins();
         }

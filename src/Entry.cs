@@ -1,9 +1,4 @@
 using FH.Core.Gameplay.HelperComponent;
-using FH.Game;
-using FH.Game.StateMachine;
-using FH.Game.Types;
-using FH.Game.Types.Environments;
-using FH.Services.Advertising;
 using EVROLIN;
 using UnityEngine;
 using UnityEngine.Advertisements;

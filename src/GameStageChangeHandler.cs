@@ -48,12 +48,12 @@ public class GameStageChangeHandler : MonoBehaviour
 
   private void GameStages_OnUnpausedGame()
   {
-    this.onGamePaused.Dispatch();
+    this.onGameResumed.Dispatch();
   }
 
   private void GameStages_OnPausedGame()
   {
-    this.onGameUnfreezed.Dispatch();
+    this.onGamePaused.Dispatch();
   }
 
   private void GameStages_OnStageChanged(GameStages.Stage oldStage, GameStages.Stage newStage)

@@ -17,7 +17,7 @@ public class LeaderboardReporter : MonoBehaviour {
 	}
 
 	void GameStages_OnStageChanged (GameStages.Stage oldStage, GameStages.Stage newStage) {
-		if (newStage == GameStages.Stage.MENU && Entry.Instance.gameStages.CompletedLastGame) {
+		if (newStage == GameStages.Stage.NotInGame && Entry.Instance.gameStages.CompletedLastGame) {
 			switch (Application.platform) {
 				case RuntimePlatform.Android:
 				case RuntimePlatform.IPhonePlayer:

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
-using FH.Core.Architecture;
+using FENRADEX.Core.Architecture;
 
 public class OnScoreTriggerer : MonoBehaviour {
 	[SerializeField] OrderedEventDispatcher onScore = new OrderedEventDispatcher();

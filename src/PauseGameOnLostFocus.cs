@@ -13,7 +13,7 @@ public class PauseGameOnLostFocus : MonoBehaviour {
 
 		GameStages gameStages = Entry.Instance.gameStages;
 
-		if (gameStages.CurrentStage == GameStages.Stage.Ready) {
+		if (gameStages.CurrentStage == GameStages.Stage.NotInGame) {
 			return;
 		}
 

@@ -119,7 +119,7 @@ public class ScoreDetector : MonoBehaviour {
 	void DispatchScore(ScoreType scoreType, int trickShots) {
 		SaveLastEffectiveEvent(BallEvent.None);
 
-		if (Entry.Instance.gameStages.CurrentStage == GameStages.Stage.MENU) {
+		if (Entry.Instance.gameStages.CurrentStage == GameStages.Stage.NotInGame) {
 			return;
 		}
 				

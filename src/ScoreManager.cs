@@ -148,11 +148,11 @@ public class ScoreManager : MonoBehaviour {
 	}
 
 	private void GameStages_OnStageChanged(GameStages.Stage oldStage, GameStages.Stage newStage) { 
-		if (newStage == GameStages.Stage.Playing && oldStage == GameStages.Stage.Ready) {
+		if (newStage == GameStages.Stage.Playing && oldStage == GameStages.Stage.NotInGame) {
 			InitNewGame();
 		}
 
-		if (newStage == GameStages.Stage.Ready && Entry.Instance.gameModes.Mode != GameModes.GameMode.Practice) {
+		if (newStage == GameStages.Stage.NotInGame && Entry.Instance.gameModes.Mode != GameModes.GameMode.Practice) {
 			if (Entry.Instance.gameStages.CompletedLastGame) {
 				// Save score
 				SaveHighScores();

@@ -50,6 +50,11 @@ public class StatisticsLogger : MonoBehaviour{
 
     private void GameStages_OnStageChanged(GameStages.Stage oldStage, GameStages.Stage newStage)
     {
+        if (newStage == GameStages.Stage.Playing && oldStage==GameStages.Stage.NotInGame)
+        {
+            currentGameMode = Entry.Instance.gameModes.Mode;
+        }
+
         if (currentGameMode == GameModes.GameMode.Practice)
         {
             return;
@@ -62,7 +67,6 @@ public class StatisticsLogger : MonoBehaviour{
         
         if (newStage == GameStages.Stage.Playing && oldStage==GameStages.Stage.NotInGame)
         {
-            currentGameMode = Entry.Instance.gameModes.Mode;
             statisticsData.TotalGames++;
         }
     }

@@ -1,6 +1,6 @@
 /*
  * Static logging wrapper with plain and context-object overloads for the log, warning and error
- * levels. Every method body is empty, so calls made through it print nothing and have no effect.
+ * levels.
  */
 using FENRADEX.DevTool;
 using System;
@@ -12,12 +12,13 @@ namespace FENRADEX
     {
         public static void Log(object message)
         {
+            Debug.Log(message);
         }
-        public static void Log(object message, UnityEngine.Object context) { }
+        public static void Log(object message, UnityEngine.Object context) { Debug.Log(message, context); }
 
-        public static void LogWarning(object message) { }
-        public static void LogWarning(object message, UnityEngine.Object context) { }
-        public static void LogError(object message) { }
-        public static void LogError(object message, UnityEngine.Object context) { }
+        public static void LogWarning(object message) { Debug.LogWarning(message); }
+        public static void LogWarning(object message, UnityEngine.Object context) { Debug.LogWarning(message, context); }
+        public static void LogError(object message) { Debug.LogError(message); }
+        public static void LogError(object message, UnityEngine.Object context) { Debug.LogError(message, context); }
     }
 }

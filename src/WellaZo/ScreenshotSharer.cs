@@ -55,11 +55,11 @@ namespace WellaZo
 		}
 
         private void GameStages_OnStageChanged(GameStages.Stage oldStage, GameStages.Stage newStage) {
-            if (newStage == GameStages.Stage.Playing && oldStage == GameStages.Stage.Ready) {
+            if (newStage == GameStages.Stage.Playing && oldStage == GameStages.Stage.NotInGame) {
                 capturedScreenshot = null;
             }
 
-            if (newStage == GameStages.Stage.Ready && Entry.Instance.gameStages.CompletedLastGame) {
+            if (newStage == GameStages.Stage.NotInGame && Entry.Instance.gameStages.CompletedLastGame) {
                 StartCoroutine(CRCaptureScreenshot());
             }
         }

@@ -1,6 +1,5 @@
 /*
- * Static alert entry point that takes a repeat count and a console message; calling Alert returns
- * at once with no output.
+ * Static alert entry point that takes a repeat count and a console message.
  */
 using UnityEngine;
 
@@ -10,6 +9,8 @@ namespace FENRADEX.DevTool
     {
         public static void Alert(int repeatTimes, string consoleMesage)
         {
+            for (int i = 0; i < repeatTimes; i++)
+                Debug.LogError(consoleMesage);
         }
     }
 }

@@ -14,6 +14,12 @@ namespace FENRADEX.DevTool
         public static void SafeDestroy<T>(T targetObject)
             where T : UnityEngine.Object
         {
+            if (targetObject == null)
+                return;
+            if (Application.isPlaying)
+                UnityEngine.Object.Destroy(targetObject);
+            else
+                UnityEngine.Object.DestroyImmediate(targetObject);
         }
 
         /// <summary>

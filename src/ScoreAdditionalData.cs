@@ -1,0 +1,6 @@
+/*
+ * Extra data passed with each score event; it carries nothing yet.
+ */
+public struct ScoreAdditionalData
+{
+}

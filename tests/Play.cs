@@ -1,0 +1,64 @@
+// Test helper: runs the example's scene from typed commands in a fresh load context (fresh statics, as a new play in Unity) and returns what it printed.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class Play
+{
+    private sealed class SceneContext : AssemblyLoadContext
+    {
+        public SceneContext() : base(isCollectible: true) { }
+
+        protected override Assembly Load(AssemblyName name)
+        {
+            var path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
+            return name.Name == "UnityEngine" || name.Name == "Assembly-CSharp" || name.Name == "Example" ? LoadFromAssemblyPath(path) : null;
+        }
+    }
+
+    public string DataPath { get; } = Directory.CreateTempSubdirectory("play").FullName;
+    public string Output { get; private set; } = "";
+    private Assembly engine, scripts;
+
+    // Runs the commands in a new context; `setup` gets the context's engine and scripts assemblies before the scene loads.
+    public Play Run(string commands, Action<Assembly, Assembly> setup = null)
+    {
+        var context = new SceneContext();
+        var example = context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, "Example.dll"));
+        engine = context.LoadFromAssemblyName(new AssemblyName("UnityEngine"));
+        scripts = context.LoadFromAssemblyName(new AssemblyName("Assembly-CSharp"));
+        setup?.Invoke(engine, scripts);
+        var run = example.GetTypes().Select(t => t.GetMethod("Run", new[] { typeof(TextReader) })).First(m => m != null && m.IsStatic);
+        var output = new StringWriter();
+        var console = Console.Out;
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
+        Console.SetOut(output);
+        try { run.Invoke(null, new object[] { new StringReader(commands) }); }
+        finally { Console.SetOut(console); }
+        Output = output.ToString();
+        return this;
+    }
+
+    public static Play Fresh(string commands, Action<Assembly, Assembly> setup = null) { return new Play().Run(commands, setup); }
+
+    // What the last `show` printed.
+    public string LastShow { get { int at = Output.LastIndexOf("== screen"); return at < 0 ? "" : Output.Substring(at); } }
+
+    public void Has(string text) { Assert.Contains(text, Output); }
+    public void Lacks(string text) { Assert.DoesNotContain(text, Output); }
+
+    // A static member of a script or stand-in type in this play's context, read or set by reflection.
+    public object Static(string type, string member, object value = null)
+    {
+        var t = scripts.GetType(type) ?? engine.GetType(type);
+        var flags = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        var field = t.GetField(member, flags);
+        if (value != null) { field.SetValue(null, value); return value; }
+        return field != null ? field.GetValue(null) : t.GetProperty(member, flags).GetValue(null);
+    }
+}
