@@ -159,7 +159,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static readonly System.Random random = new System.Random();
+        private static System.Random random = new System.Random();
 
         // Between 0 and 1, both included.
         public static float value { get { return (float)(random.Next(0, 16777217) / 16777216.0); } }
