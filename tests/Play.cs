@@ -24,6 +24,8 @@ public sealed class Play
     public string DataPath { get; } = Directory.CreateTempSubdirectory("play").FullName;
     public string Output { get; private set; } = "";
     private Assembly engine, scripts;
+    public Assembly Engine { get { return engine; } }
+    public Assembly Scripts { get { return scripts; } }
 
     // Runs the commands in a new context; `setup` gets the context's engine and scripts assemblies before the scene loads.
     public Play Run(string commands, Action<Assembly, Assembly> setup = null)
@@ -60,5 +62,21 @@ public sealed class Play
         var field = t.GetField(member, flags);
         if (value != null) { field.SetValue(null, value); return value; }
         return field != null ? field.GetValue(null) : t.GetProperty(member, flags).GetValue(null);
+    }
+
+    // Calls a static method of a script or stand-in type in this play's context.
+    public object Call(string type, string method, params object[] args)
+    {
+        var t = scripts.GetType(type) ?? engine.GetType(type);
+        var m = t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).First(x => x.Name == method && x.GetParameters().Length == args.Length);
+        return m.Invoke(null, args);
+    }
+
+    // The first component of that script or stand-in type in the scene that the last run left, active or not.
+    public object Find(string type)
+    {
+        var t = scripts.GetType(type) ?? engine.GetType(type);
+        var all = (System.Collections.IEnumerable)engine.GetType("UnityEngine.Host").GetProperty("AllGameObjects").GetValue(null);
+        return all.Cast<object>().Select(o => o.GetType().GetMethod("GetComponent", new[] { typeof(Type) }).Invoke(o, new object[] { t })).FirstOrDefault(c => c != null);
     }
 }
