@@ -299,6 +299,7 @@ public static partial class Scene
         Set(askRating, "gameOverScreen", panel);
         Set(gameOver, "onStartActive", Dispatcher(Off(special), Off(askPopup), Off(panel)));
         Set(gameOver, "onFinishActive", Dispatcher(On(panel)));
+        Set(gameOver, "onFinishInactive", Dispatcher(Off(panel), Off(cine)));
 
         var chance = secondChance.AddComponent<SecondChanceScreenController>();
         entry.secondChanceScreenController = chance;
