@@ -45,6 +45,7 @@ public static class Program
                 Console.WriteLine("error: " + words[0] + " needs a number");
             }
         }
+        Host.Quit();
     }
 
     private static void Play(string[] words)

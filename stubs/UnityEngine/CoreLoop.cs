@@ -138,6 +138,9 @@ namespace UnityEngine
 
         public static void SetFocus(bool focus) { Broadcast("OnApplicationFocus", focus); }
 
+        // The app quits: PlayerPrefs are written to disk, as Unity does.
+        public static void Quit() { PlayerPrefs.Save(); }
+
         public static void SendMessage(GameObject target, string message, object argument)
         {
             foreach (var c in target.components.ToList())
