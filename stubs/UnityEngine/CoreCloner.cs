@@ -36,7 +36,7 @@ namespace UnityEngine
 
         private static GameObject CloneObject(GameObject source, Dictionary<Object, Object> map)
         {
-            var clone = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+            var clone = new GameObject(source.name) { tag = source.tag };
             map[source] = clone;
             foreach (var component in source.components.Where(c => !c.destroyed))
             {

@@ -69,7 +69,6 @@ namespace UnityEngine
         }
 
         public static int GetInt(string key, int defaultValue) { return Ints.TryGetValue(key, out var value) ? value : defaultValue; }
-        public static int GetInt(string key) { return GetInt(key, 0); }
         public static void SetInt(string key, int value) { Ints[key] = value; }
         public static void DeleteAll() { Ints.Clear(); }
         public static void Save() { File.WriteAllLines(FilePath, Ints.Select(p => p.Key + "=" + p.Value)); }
@@ -85,7 +84,6 @@ namespace UnityEngine
             [SerializeField] private List<UnityAction> calls = new List<UnityAction>();
 
             public void AddListener(UnityAction call) { calls.Add(call); }
-            public void RemoveListener(UnityAction call) { calls.Remove(call); }
             public void Invoke() { foreach (var call in calls.ToList()) call(); }
         }
     }
