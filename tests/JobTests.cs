@@ -6,16 +6,12 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Tools;
 
 public class JobTests
 {
     // An Arcade game from home, past the tutorial; time running out and the freeze ending; the test panel's buttons.
-    const string Game = "click Play\nclick Dismiss\ntap\n", Over = "wait 20\n", Panel = "click Test\nclick {0}\nclick TestBack\n";
-    static string Baskets(int n) => string.Concat(Enumerable.Repeat("basket\n", n));
-    static string Test(string button) => string.Format(Panel, button);
-
-    static Action<Assembly, Assembly> Seed(int seed) => (engine, _) =>
-        engine.GetType("UnityEngine.Random").GetField("random", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Random(seed));
+    const string Game = "click Play\nclick Dismiss\ntap\n", Over = "wait 20\n";
 
     // Plays the commands on the play's data folder (each must run cleanly); part i is what came out up to and including the i-th `show` (the last part: after the last show).
     static string[] Run(Play play, string commands, Action<Assembly, Assembly> setup = null)
@@ -27,8 +23,6 @@ public class JobTests
 
     static string[] Fresh(string commands, Action<Assembly, Assembly> setup = null) => Run(new Play(), commands, setup);
 
-    static void In(string text, params string[] parts) { foreach (string part in parts) Assert.Contains(part, text); }
-    static void Out(string text, params string[] parts) { foreach (string part in parts) Assert.DoesNotContain(part, text); }
 
     // The number printed after the label, e.g. Num(part, "countdown: ").
     static float Num(string text, string label) =>
@@ -66,7 +60,7 @@ public class JobTests
     public void Job03_TrickShotsCombosOnFireAndNewRecord()
     {
         var s = Fresh(Game + "basket\nshow\nbasket board\nshow\nbasket high\nshow\nwait 6.1\nbasket\nshow\nbasket\nshow\n"
-            + Over + "click SecondChanceNo\nclick Home\nclick Play\nshow\n" + Baskets(6) + "show\n");
+            + Over + "click SecondChanceNo\nclick Home\nclick Play\nshow\n" + Basket(6) + "show\n");
         In(s[0], "TrickShotText: CLEAN SHOT", "score: 1");
         Out(s[0], "ComboText");
         In(s[1], "TrickShotText: OFF THE BOARD", "ComboText: 2x COMBO", "score: 3");
@@ -95,7 +89,7 @@ public class JobTests
     [Fact]
     public void Job05_WindModeUnlocksAt150AndBlowsTheBall()
     {
-        var s = Fresh("click Mode\nclick Mode\nshow\nclick Mode\nclick Mode\n" + Game + "wait 0.1\nshow\n" + Baskets(17) + Over
+        var s = Fresh("click Mode\nclick Mode\nshow\nclick Mode\nclick Mode\n" + Game + "wait 0.1\nshow\n" + Basket(17) + Over
             + "click SecondChanceNo\nshow\nclick Home\nclick Mode\nclick Mode\nclick Play\nclick Dismiss\ntap\nwait 0.1\nshow\nbasket\nbasket\nshow\nbasket\nshow\n", Seed(1));
         In(s[0], "ModeText: MODE: WIND", "WindLockText: Get at least <B>150</B> best score in Arcade mode to unlock!");
         Out(s[0], "\n  Play [button]");
@@ -114,8 +108,8 @@ public class JobTests
     public void Job06_PracticeModeAfterItsPurchase()
     {
         const string again = "click PracticeNoWind\nfocus off\nclick Quit\nclick Play\nclick PracticeClose\n";
-        var s = Fresh("click Mode\nclick Mode\nclick Mode\nclick BuyPractice\nshow\n" + Test("UnlockPractice") + "click Play\nshow\n"
-            + "click PracticeClose\nbasket\nwait 10\nshow\nfocus off\nclick Quit\nshow\n" + Test("TestScores") + "click Play\nclick PracticeClose\nshow\n"
+        var s = Fresh("click Mode\nclick Mode\nclick Mode\nclick BuyPractice\nshow\n" + Panel("UnlockPractice") + "click Play\nshow\n"
+            + "click PracticeClose\nbasket\nwait 10\nshow\nfocus off\nclick Quit\nshow\n" + Panel("TestScores") + "click Play\nclick PracticeClose\nshow\n"
             + again + "click PracticeNoWind\nfocus off\nclick Quit\nclick Play\nshow\nclick PracticeWind\nshow\n");
         In(s[0], "ModeText: MODE: PRACTICE", "PracticePrice: $0.99", "[store] purchase of practice_mode declined");
         Out(s[0], "\n  Play [button]", "BestScore");
@@ -135,7 +129,7 @@ public class JobTests
     public void Job07_ModeSwitchCyclesWithLocksAndOneTimeNotice()
     {
         var play = new Play();
-        var s = Run(play, "show\nclick Mode\nshow\nclick Mode\nshow\nclick Mode\nshow\nclick Mode\nshow\n" + Test("TestScores") + "show\nclick Mode\nclick Mode\nshow\n");
+        var s = Run(play, "show\nclick Mode\nshow\nclick Mode\nshow\nclick Mode\nshow\nclick Mode\nshow\n" + Panel("TestScores") + "show\nclick Mode\nclick Mode\nshow\n");
         In(s[0], "ModeText: MODE: ARCADE", "\n  Play [button]", "BestScore");
         In(s[1], "ModeText: MODE: TIME", "\n  Play [button]", "BestScore");
         In(s[2], "ModeText: MODE: WIND", "WindLockText");
@@ -152,7 +146,7 @@ public class JobTests
     [Fact]
     public void Job08_SecondChanceYesRevivesOnceNoEndsTheGame()
     {
-        var s = Fresh(Game + Baskets(3) + Over + "show\nclick SecondChanceYes\nshow\nbasket\n" + Over + "show\nclick Home\n" + Game + Baskets(3) + Over + "click SecondChanceNo\nshow\n");
+        var s = Fresh(Game + Basket(3) + Over + "show\nclick SecondChanceYes\nshow\nbasket\n" + Over + "show\nclick Home\n" + Game + Basket(3) + Over + "click SecondChanceNo\nshow\n");
         In(s[0], "Second Chance Screen", "stage: Freezing");
         In(s[1], "[ad] rewarded video shown", "stage: Playing", "countdown: 6.00", "combo: 0", "Wing: SECOND CHANCE!", "ball: shown at (0.00, -4.15)");
         Out(s[1], "Second Chance Screen");
@@ -239,7 +233,7 @@ public class JobTests
     {
         const string spin = "click Spin\nclick SpinNow\nwait 2\n";
         var play = new Play();
-        var s = Run(play, "show\n" + Test("TestCoins") + "show\nclick Spin\nshow\nclick SpinNow\nwait 2\nshow\nclick SpinBack\nshow\n"
+        var s = Run(play, "show\n" + Panel("TestCoins") + "show\nclick Spin\nshow\nclick SpinNow\nwait 2\nshow\nclick SpinBack\nshow\n"
             + string.Concat(Enumerable.Repeat(spin + "click SpinBack\n", 3)) + spin + "show\nclick SpinPlay\nclick Dismiss\nshow\n");
         In(s[0], "CoinsToGo: 190 TO GO!", "Spin [button, disabled]");
         In(s[1], "SpinReady: SPIN FOR A NEW BALL!", "Spin [button]\n", "TotalCoins: 1000");
@@ -257,7 +251,7 @@ public class JobTests
     public void Job15_BallCollectionSwipeSelectAndBuy()
     {
         var play = new Play();
-        var s = Run(play, "click Balls\nshow\nswipe left\nshow\nclick BallUnlock\nclick BallsBack\n" + Test("UnlockAllBalls")
+        var s = Run(play, "click Balls\nshow\nswipe left\nshow\nclick BallUnlock\nclick BallsBack\n" + Panel("UnlockAllBalls")
             + "click Balls\nswipe left\nswipe left\nshow\nclick BallSelect\nshow\nclick BallPlay\nclick Dismiss\nshow\n");
         In(s[0], "BallsUnlocked: Unlocked 1/6", "BallName: BALL 1", "BallPlay [button]");
         In(s[1], "BallName: BALL 2", "BallUnlock [button]", "BallPrice: $0.99");

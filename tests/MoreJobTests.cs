@@ -5,30 +5,20 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Xunit;
+using static Tools;
 
 public class MoreJobTests
 {
     const string B = "tap\nbasket\n", Start = "click Play\nclick Dismiss\n", Home = "wait 10\nclick Home\n";
     // A first game scored 1 (the best to beat), then a second game started.
     const string TwoGames = Start + B + Home + Start;
-    const string TestScores = "click Test\nclick TestScores\nclick TestBack\n";
+    static readonly string TestScores = Panel("TestScores");
     // A game of one basket with the tutorial skipped (best score 10 or more).
     const string Game = "click Play\n" + B + Home;
 
-    static string Rep(string s, int n) { return string.Concat(Enumerable.Repeat(s, n)); }
     // What the n-th show printed, and what came after it up to the next show (0: all before the first).
     static string Show(Play p, int n) { return p.Output.Split("> show")[n]; }
     static int Count(string s, string part) { return s.Split(part).Length - 1; }
-    // A scene object by name, in the last run's context.
-    static dynamic Obj(Play p, string name)
-    {
-        var all = (IEnumerable)p.Engine.GetType("UnityEngine.Host").GetProperty("AllGameObjects").GetValue(null);
-        return all.Cast<dynamic>().First(o => o.name == name);
-    }
-    static object Generic(Type t, string method, Type arg, params object[] args)
-    {
-        return t.GetMethods().First(m => m.Name == method && m.GetParameters().Length == args.Length).MakeGenericMethod(arg).Invoke(null, args);
-    }
 
     [Fact] // 16
     public void BackgroundsUnlockByBallsAndSelectionIsSaved()

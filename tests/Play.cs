@@ -1,5 +1,7 @@
 // Test helper: runs the example's scene from typed commands in a fresh load context (fresh statics, as a new play in Unity) and returns what it printed.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -78,5 +80,31 @@ public sealed class Play
         var t = scripts.GetType(type) ?? engine.GetType(type);
         var all = (System.Collections.IEnumerable)engine.GetType("UnityEngine.Host").GetProperty("AllGameObjects").GetValue(null);
         return all.Cast<object>().Select(o => o.GetType().GetMethod("GetComponent", new[] { typeof(Type) }).Invoke(o, new object[] { t })).FirstOrDefault(c => c != null);
+    }
+}
+
+// Helpers that the test classes share.
+public static class Tools
+{
+    public static string Rep(string s, int n) { return string.Concat(Enumerable.Repeat(s, n)); }
+    public static string Basket(int n) { return Rep("basket\n", n); }
+    // A click on one of the test panel's buttons.
+    public static string Panel(string button) { return "click Test\nclick " + button + "\nclick TestBack\n"; }
+    public static void In(string text, params string[] parts) { foreach (string part in parts) Assert.Contains(part, text); }
+    public static void Out(string text, params string[] parts) { foreach (string part in parts) Assert.DoesNotContain(part, text); }
+
+    // A setup that seeds the engine stand-in's randomness, so hoops, coins, spins and gifts repeat.
+    public static Action<Assembly, Assembly> Seed(int seed)
+    {
+        return (engine, _) => engine.GetType("UnityEngine.Random").GetField("random", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Random(seed));
+    }
+
+    // The scene's objects, and one by name, in the last run's context.
+    public static IEnumerable<dynamic> Objects(Play p) { return ((IEnumerable)p.Engine.GetType("UnityEngine.Host").GetProperty("AllGameObjects").GetValue(null)).Cast<dynamic>(); }
+    public static dynamic Obj(Play p, string name) { return Objects(p).First(o => o.name == name); }
+
+    public static object Generic(Type t, string method, Type arg, params object[] args)
+    {
+        return t.GetMethods().First(m => m.Name == method && m.GetParameters().Length == args.Length).MakeGenericMethod(arg).Invoke(null, args);
     }
 }

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Tools;
 
 public class RuleTests
 {
@@ -14,8 +15,6 @@ public class RuleTests
     const string Spin = "click Spin\nclick SpinNow\nwait 2\n", NoChance = "click SecondChanceNo\nwait 2\n";
     const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
-    static string Rep(string s, int n) => string.Concat(Enumerable.Repeat(s, n));
-    static string Panel(string button) => "click Test\nclick " + button + "\nclick TestBack\n";
 
     // Runs the commands on the play's data folder; part n is what came out up to and including the (n+1)-th show (the last part: after the last show).
     static string[] Run(Play p, string commands, Action<Assembly, Assembly> setup = null)
@@ -33,20 +32,13 @@ public class RuleTests
         return p;
     }
 
-    static Action<Assembly, Assembly> Seed(int seed) => (engine, _) => engine.GetType("UnityEngine.Random").GetField("random", All).SetValue(null, new System.Random(seed));
     static readonly Action<Assembly, Assembly> Paid = (engine, _) => engine.GetType("Billing.Store").GetField("paid", All).SetValue(null, true);
 
-    static void In(string text, params string[] parts) { foreach (string part in parts) Assert.Contains(part, text); }
-    static void Out(string text, params string[] parts) { foreach (string part in parts) Assert.DoesNotContain(part, text); }
     static float Num(string text, string label) => float.Parse(Regex.Match(text, Regex.Escape(label) + @"(-?\d+)").Groups[1].Value);
 
     static object Field(object o, string name) => o.GetType().GetField(name, All).GetValue(o);
     static object Invoke(object o, string name, params object[] args) => o.GetType().GetMethod(name, All).Invoke(o, args);
-    static object Generic(Type t, string name, Type arg, params object[] args) =>
-        t.GetMethods().First(m => m.Name == name && m.GetParameters().Length == args.Length).MakeGenericMethod(arg).Invoke(null, args);
 
-    static IEnumerable<dynamic> Objects(Play p) => ((IEnumerable)p.Engine.GetType("UnityEngine.Host").GetProperty("AllGameObjects").GetValue(null)).Cast<dynamic>();
-    static dynamic Obj(Play p, string name) => Objects(p).First(o => o.name == name);
     static void Step(Play p, float seconds) { for (int i = 0; i < Math.Round(seconds * 60); i++) p.Call("UnityEngine.Host", "Step", 1f / 60); }
 
     static string Console(Action act)
