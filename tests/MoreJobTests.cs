@@ -247,4 +247,38 @@ public class MoreJobTests
         Assert.Same(first, Generic(temporary, "GetTemporaryScriptableObject", asset, "Temp"));
         Assert.NotSame(first, Generic(temporary, "GetTemporaryScriptableObject", asset, "Other"));
     }
+
+    [Fact] // 30: the dev components, on an object added to a loaded scene
+    public void DevComponentsShakeColourAndLayOut()
+    {
+        var p = Play.Fresh("");
+        const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+        Func<string, Type> type = name => p.Scripts.GetType(name) ?? p.Engine.GetType(name);
+        dynamic tools = Activator.CreateInstance(type("UnityEngine.GameObject"), "Tools"), camera = Obj(p, "Main Camera").transform;
+        dynamic periodic = tools.AddComponent(type("PeriodicShake")), random = tools.AddComponent(type("RandomShake"));
+        dynamic image = tools.AddComponent(type("UnityEngine.UI.Image")), colour = tools.AddComponent(type("UIRandomColorSetter"));
+        type("UIRandomColorSetter").GetField("graphic", field).SetValue(colour, image);
+        colour.Set();
+        float max = Math.Max(image.color.r, Math.Max(image.color.g, image.color.b)), min = Math.Min(image.color.r, Math.Min(image.color.g, image.color.b));
+        Assert.True(max == 1f && min < 0.01f);
+        var start = camera.position.ToString();
+        foreach (dynamic shake in new[] { periodic, random })
+        {
+            shake.PlayShake();
+            p.Call("UnityEngine.Host", "Step", 1f / 60);
+            Assert.NotEqual(start, camera.position.ToString());
+            for (int i = 0; i < 40; i++) p.Call("UnityEngine.Host", "Step", 1f / 60);
+            Assert.Equal(start, camera.position.ToString());
+        }
+
+        dynamic list = Activator.CreateInstance(type("UnityEngine.GameObject"), "List"), content = Activator.CreateInstance(type("UnityEngine.GameObject"), "Content");
+        content = content.AddComponent(type("UnityEngine.RectTransform"));
+        list.AddComponent(type("UnityEngine.RectTransform"));
+        for (int i = 0; i < 7; i++) ((dynamic)Activator.CreateInstance(type("UnityEngine.GameObject"), "Item")).transform.SetParent(content);
+        dynamic view = list.AddComponent(type("ItemSnappedScrollView"));
+        type("ItemSnappedScrollView").GetField("fullWidthReference", field).SetValue(view, content);
+        type("ItemSnappedScrollView").GetField("content", field).SetValue(view, content);
+        p.Call("UnityEngine.Host", "Step", 1f / 60);
+        Assert.Equal(4f, (float)list.GetComponent(type("UnityEngine.UI.Slider")).maxValue); // 7 items, a first page of 2
+    }
 }
