@@ -18,7 +18,7 @@ public class JobTests
     {
         play.Run(commands, setup);
         Out(play.Output, "Exception", "error:", "not on the screen", "is disabled");
-        return Regex.Split(play.Output, @"(?<=\nconfetti: \w+\n)");
+        return Parts(play.Output);
     }
 
     static string[] Fresh(string commands, Action<Assembly, Assembly> setup = null) => Run(new Play(), commands, setup);

@@ -220,18 +220,13 @@ public class MoreJobTests
     public void DevToolsLogDestroyAndGather()
     {
         var p = Play.Fresh("");
-        var log = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(log);
-        try
+        Assert.Equal("a\nWarning: b\nError: c\nError: d\nError: d\n", Printed(() =>
         {
             p.Call("FENRADEX.FHLog", "Log", "a");
             p.Call("FENRADEX.FHLog", "LogWarning", "b");
             p.Call("FENRADEX.FHLog", "LogError", "c");
             p.Call("FENRADEX.DevTool.IssueAlert", "Alert", 2, "d");
-        }
-        finally { Console.SetOut(console); }
-        Assert.Equal("a\nWarning: b\nError: c\nError: d\nError: d\n", log.ToString());
+        }));
 
         Type helper = p.Scripts.GetType("FENRADEX.DevTool.ObjectHelper"), text = p.Engine.GetType("UnityEngine.UI.Text");
         var all = (Array)Generic(helper, "GetAllObjectsInCurrentActiveScene", text, true);

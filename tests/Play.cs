@@ -50,9 +50,6 @@ public sealed class Play
 
     public static Play Fresh(string commands, Action<Assembly, Assembly> setup = null) { return new Play().Run(commands, setup); }
 
-    // What the last `show` printed.
-    public string LastShow { get { int at = Output.LastIndexOf("== screen"); return at < 0 ? "" : Output.Substring(at); } }
-
     public void Has(string text) { Assert.Contains(text, Output); }
     public void Lacks(string text) { Assert.DoesNotContain(text, Output); }
 
@@ -78,8 +75,7 @@ public sealed class Play
     public object Find(string type)
     {
         var t = scripts.GetType(type) ?? engine.GetType(type);
-        var all = (System.Collections.IEnumerable)engine.GetType("UnityEngine.Host").GetProperty("AllGameObjects").GetValue(null);
-        return all.Cast<object>().Select(o => o.GetType().GetMethod("GetComponent", new[] { typeof(Type) }).Invoke(o, new object[] { t })).FirstOrDefault(c => c != null);
+        return Tools.Objects(this).Select(o => (object)o.GetComponent(t)).FirstOrDefault(c => c != null);
     }
 }
 
@@ -102,6 +98,19 @@ public static class Tools
     // The scene's objects, and one by name, in the last run's context.
     public static IEnumerable<dynamic> Objects(Play p) { return ((IEnumerable)p.Engine.GetType("UnityEngine.Host").GetProperty("AllGameObjects").GetValue(null)).Cast<dynamic>(); }
     public static dynamic Obj(Play p, string name) { return Objects(p).First(o => o.name == name); }
+
+    // What the action printed to the console.
+    public static string Printed(Action act)
+    {
+        var log = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(log);
+        try { act(); } finally { Console.SetOut(console); }
+        return log.ToString();
+    }
+
+    // A run's output cut after each `show` (the last part: what came after the last show).
+    public static string[] Parts(string output) { return System.Text.RegularExpressions.Regex.Split(output, @"(?<=\nconfetti: \w+\n)"); }
 
     public static object Generic(Type t, string method, Type arg, params object[] args)
     {

@@ -21,7 +21,7 @@ public class RuleTests
     {
         p.Run(commands, setup);
         Assert.DoesNotContain("Exception", p.Output);
-        return Regex.Split(p.Output, @"(?<=\nconfetti: \w+\n)");
+        return Parts(p.Output);
     }
 
     // A play whose data folder holds these saved player prefs ("Key=value" lines).
@@ -41,14 +41,6 @@ public class RuleTests
 
     static void Step(Play p, float seconds) { for (int i = 0; i < Math.Round(seconds * 60); i++) p.Call("UnityEngine.Host", "Step", 1f / 60); }
 
-    static string Console(Action act)
-    {
-        var log = new StringWriter();
-        var console = System.Console.Out;
-        System.Console.SetOut(log);
-        try { act(); } finally { System.Console.SetOut(console); }
-        return log.ToString();
-    }
 
     // Issue 4.1: every dispatcher of the stage handler records when it fires; a lost focus, then Resume.
     [Fact]
@@ -93,7 +85,7 @@ public class RuleTests
         Type engineObject = p.Engine.GetType("UnityEngine.Object"), gameObject = p.Engine.GetType("UnityEngine.GameObject");
         Type log = p.Scripts.GetType("FENRADEX.FHLog"), helper = p.Scripts.GetType("FENRADEX.DevTool.ObjectHelper");
         object context = Obj(p, "Ground");
-        string printed = Console(() =>
+        string printed = Printed(() =>
         {
             foreach (string level in new[] { "Log", "LogWarning", "LogError" })
                 log.GetMethod(level, new[] { typeof(object), engineObject }).Invoke(null, new object[] { level, context });
@@ -279,7 +271,7 @@ public class RuleTests
         Assert.Null(purchaser.GetPracticeModeCostLabel());
         foreach (string call in new[] { "BuyRemoveAds", "BuyPracticeMode", "RestoreIAP" })
         {
-            Assert.Equal("", Console(() => Invoke(purchaser, call)));
+            Assert.Equal("", Printed(() => Invoke(purchaser, call)));
             Assert.False(waiting.activeSelf);
         }
     }
