@@ -356,5 +356,12 @@ public static partial class Scene
         Set(carMover, "maxDuration", 8f);
         Set(carMover, "cars", new[] { "Car 1", "Car 2" }.Select(name => F("name", name, "transform", Obj(name, firstBackground, new Vector3(-4, -3.8f, 0)).transform, "startX", -4f, "endX", 4f)));
         Set(carMover, "onFinishMoving", Event(carMover.Move));
+        firstBackground.AddComponent<CarStarter>();
+    }
+
+    // Starts the cars each time the first background shows: at start-up and when it is selected after another one.
+    private sealed class CarStarter : MonoBehaviour
+    {
+        public void OnEnable() { GetComponent<CarMover>().Move(); }
     }
 }

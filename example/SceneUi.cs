@@ -183,6 +183,7 @@ public static partial class Scene
         var score = Label("Score", screen);
         Set(score.gameObject.AddComponent<ScoreDisplayer>(), "text", score);
         Set(screen.AddComponent<HideScoreInPracticeMode>(), "gameScoreObject", score.gameObject);
+        Btn("Test", screen, Show(testPanel));
 
         var clocks = screen.AddComponent<ClockModeResolver>();
         var timeClock = Label("TimeClock", screen);
@@ -432,7 +433,8 @@ public static partial class Scene
         Btn("UnlockPractice", panel, test.UnlockPracticeMode);
         Btn("DisableReview", panel, test.DisableNativeReviewRequest);
         Btn("Crash", panel, test.CauseCrash);
-        Btn("TestBack", panel, Hide(testPanel), Show(home));
+        // The panel lies over a game too: back to home only when it was opened there.
+        Btn("TestBack", panel, Hide(testPanel), () => { if (!play.gameObject.activeSelf && !gameOver.gameObject.activeSelf) home.SetGameObjectActive(true); });
 
         Label("RemoveAdsText", removeAds.gameObject, "ADS REMOVED. THANK YOU!");
         Btn("RemoveAdsOk", removeAds.gameObject, Hide(removeAds));

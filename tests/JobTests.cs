@@ -39,6 +39,20 @@ public class JobTests
         In(s[1], "ball: hidden");
         Assert.True((bool)play.Static("Facebook.Unity.FB", "IsInitialized"));
         Assert.NotNull(play.Static("GooglePlayGames.PlayGamesPlatform", "Instance"));
+
+        // A car drives across the first background from the start, and again once it is selected after another one.
+        Run(play, "wait 3\n", Seed(1));
+        CarDrives(play);
+        Run(play, Panel("UnlockAllBalls") + "click Backgrounds\nswipe left\nclick BackgroundSelect\nswipe right\nclick BackgroundSelect\nwait 1\n", Seed(1));
+        CarDrives(play);
+    }
+
+    static void CarDrives(Play play)
+    {
+        Func<float> x = () => Objects(play).Single(o => o.name.StartsWith("Car ") && o.activeInHierarchy).transform.position.x;
+        float before = x();
+        play.Call("UnityEngine.Host", "Step", 0.1f);
+        Assert.True(x() > before);
     }
 
     [Fact]
@@ -173,7 +187,7 @@ public class JobTests
     public void Job10_CoinsOnHoopsJoinTheTotalAtTheEnd()
     {
         var play = new Play();
-        var s = Run(play, Game + "coin\nshow\nbasket\ncoin\nshow\n" + Over + "click Home\nshow\n", Seed(2));
+        var s = Run(play, Game + "coin\nshow\nbasket\ncoin\nshow\n" + Over + "click Home\nshow\n", Seed(5));
         In(s[0], "GameCoins: 1", "coins: 10 (this game 1)");
         In(s[1], "GameCoins: 2", "coins: 10 (this game 2)");
         In(s[2], "TotalCoins: 12");

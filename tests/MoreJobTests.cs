@@ -214,6 +214,8 @@ public class MoreJobTests
         p.Has("BestScore: 0");
         p.Has("TotalCoins: 10\n");
         p.Has("Unlocked 1/6");
+        p.Run(Start + B + "click Test\nclick AddScore\nclick TestBack\nshow\n");
+        In(p.Output, "Play Screen\n  Score: 11\n", "stage: Playing");
     }
 
     [Fact] // 30
