@@ -356,10 +356,7 @@ public static partial class Scene
             Set(bouncing, "initialYSpeed", 400f);
             var rotator = image.gameObject.AddComponent<Rotator>();
             rotator.AngularSpeed = new Vector3(0, 0, -90);
-            var locker = item.AddComponent<ItemLocker>();
-            Set(locker, "itemImage", image);
-            Set(locker, "lockImage", Picture("Lock", item).gameObject);
-            Set(locker, "lockedColor", new Color(0.2f, 0.2f, 0.2f, 1));
+            var locker = Locker(item, image);
             var view = item.AddComponent<BallItemView>();
             Set(view, "itemLocker", locker);
             Set(view, "rotator", rotator);
@@ -379,6 +376,16 @@ public static partial class Scene
         Btn("BallsBack", screen, Hide(balls), Show(home));
     }
 
+    // A scroller item's lock: its picture greys out and a lock shows over it while the item is locked.
+    private static ItemLocker Locker(GameObject item, Image image)
+    {
+        var locker = item.AddComponent<ItemLocker>();
+        Set(locker, "itemImage", image);
+        Set(locker, "lockImage", Picture("Lock", item).gameObject);
+        Set(locker, "lockedColor", new Color(0.2f, 0.2f, 0.2f, 1));
+        return locker;
+    }
+
     private static void BuildBackgroundsScreen()
     {
         GameObject screen = backgrounds.gameObject;
@@ -393,10 +400,7 @@ public static partial class Scene
         foreach (Sprite sprite in backgroundSprites)
         {
             var image = Picture(sprite.name, scroller, sprite);
-            var locker = image.gameObject.AddComponent<ItemLocker>();
-            Set(locker, "itemImage", image);
-            Set(locker, "lockImage", Picture("Lock", image.gameObject).gameObject);
-            Set(locker, "lockedColor", new Color(0.2f, 0.2f, 0.2f, 1));
+            Locker(image.gameObject, image);
             items.Add(image.gameObject);
         }
         Set(controller, "backgroundsThumnails", items);

@@ -1,6 +1,5 @@
 // Job tests 1-15 of shared/jobs.md: each plays the example's scene through the commands a user types and checks what the job must produce.
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -24,9 +23,6 @@ public class JobTests
     static string[] Fresh(string commands, Action<Assembly, Assembly> setup = null) => Run(new Play(), commands, setup);
 
 
-    // The number printed after the label, e.g. Num(part, "countdown: ").
-    static float Num(string text, string label) =>
-        float.Parse(Regex.Match(text, Regex.Escape(label) + @"(-?\d+(\.\d+)?)").Groups[1].Value, CultureInfo.InvariantCulture);
 
     static string Line(string text, string start) => Regex.Match(text, "\n" + Regex.Escape(start) + ".*").Value;
 

@@ -2,10 +2,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -110,7 +112,13 @@ public static class Tools
     }
 
     // A run's output cut after each `show` (the last part: what came after the last show).
-    public static string[] Parts(string output) { return System.Text.RegularExpressions.Regex.Split(output, @"(?<=\nconfetti: \w+\n)"); }
+    public static string[] Parts(string output) { return Regex.Split(output, @"(?<=\nconfetti: \w+\n)"); }
+
+    // The number printed after the label, e.g. Num(part, "countdown: ").
+    public static float Num(string text, string label)
+    {
+        return float.Parse(Regex.Match(text, Regex.Escape(label) + @"(-?\d+(\.\d+)?)").Groups[1].Value, CultureInfo.InvariantCulture);
+    }
 
     public static object Generic(Type t, string method, Type arg, params object[] args)
     {

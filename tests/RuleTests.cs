@@ -34,7 +34,6 @@ public class RuleTests
 
     static readonly Action<Assembly, Assembly> Paid = (engine, _) => engine.GetType("Billing.Store").GetField("paid", All).SetValue(null, true);
 
-    static float Num(string text, string label) => float.Parse(Regex.Match(text, Regex.Escape(label) + @"(-?\d+)").Groups[1].Value);
 
     static object Field(object o, string name) => o.GetType().GetField(name, All).GetValue(o);
     static object Invoke(object o, string name, params object[] args) => o.GetType().GetMethod(name, All).Invoke(o, args);
