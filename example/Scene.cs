@@ -190,15 +190,16 @@ public static partial class Scene
         Obj("Play Games").AddComponent<InitGoogleGamePlayService>();
     }
 
+    // The Game Center (iOS) ids end in "_ios"; the Android ones are the plain names.
     private static Fields Quest(string name, QuestCriteria criteria, QuestCriteriaType type, float target)
     {
         string id = "achievement_" + name.ToLowerInvariant().Replace(' ', '_');
-        return F("name", name, "id", id, "idAndroid", id, "targetValue", target, "criteria", criteria, "criteriaType", type);
+        return F("name", name, "id", id + "_ios", "idAndroid", id, "targetValue", target, "criteria", criteria, "criteriaType", type);
     }
 
     private static Fields Ids(string id)
     {
-        return F("iOS", id, "android", id, "defaultValue", id);
+        return F("iOS", id + "_ios", "android", id, "defaultValue", id);
     }
 
     private static void BuildWorld()

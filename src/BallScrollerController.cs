@@ -30,6 +30,10 @@ public class BallScrollerController : SnapScrollerController {
         SpinBallController.OnUnlockedNewBall += SpinBallController_OnUnlockedNewBall;
 	}
 
+	public void OnDestroy() {
+        SpinBallController.OnUnlockedNewBall -= SpinBallController_OnUnlockedNewBall;
+	}
+
 	void SpinBallController_OnUnlockedNewBall(int ballId) {
 	    List<bool> states = Entry.Instance.ballsManager.Data.UnlockStates;
 	    balls[ballId].GetComponent<BallItemView>().SetLocked(!states[ballId]);

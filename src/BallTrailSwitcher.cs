@@ -55,10 +55,11 @@ public class BallTrailSwitcher : MonoBehaviour {
 
         } else {
 
-            // A score that does not begin a fire streak only turns off the on-fire trail, and only
-            // once the streak has ended.
+            // A score that does not begin a fire streak only switches back to the normal trail, and
+            // only once the streak has ended.
             if (!Entry.Instance.scoreManager.IsOnFire) {
 
+                normalTrail.SetActive(true);
                 onFireTrail.SetActive(false);
 
             }

@@ -35,7 +35,7 @@ public class ClockTimeModeDisplayer : MonoBehaviour
         }
         else
         {
-            animator.SetBool("Hurry", true);
+            animator.SetBool("Hurry", false);
             animator.enabled = false;
             displayText.color = calmColor;
             hurrySoundFx.SetActive(false);

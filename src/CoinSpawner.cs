@@ -28,6 +28,7 @@ public class CoinSpawner : MonoBehaviour
     {
         if (Entry.Instance.gameModes.Mode == GameModes.GameMode.Practice)
         {
+            coinObject.SetActive(false);
             return;
         }
 

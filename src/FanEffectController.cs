@@ -25,7 +25,9 @@ public class FanEffectController : MonoBehaviour
 
     private void BallFlapper_OnWindChange()
     {
-        if (Entry.Instance.gameModes.Mode != GameModes.GameMode.Wind)
+        var currentMode = Entry.Instance.gameModes.Mode;
+        if (currentMode != GameModes.GameMode.Wind &&
+            !(currentMode == GameModes.GameMode.Practice && BallFlapper.practiceWithWind))
         {
             return;
         }

@@ -8,7 +8,8 @@ public class LifeTimeMusicPitchSetter: MonoBehaviour{
     private bool setAtAwake = true;
     public void Awake()
     {
-        SetPitch(pitch);
+        if (setAtAwake)
+            SetPitch(pitch);
     }
 
     public void SetPitch(float pitch)

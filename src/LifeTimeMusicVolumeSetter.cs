@@ -8,7 +8,8 @@ public class LifeTimeMusicVolumeSetter : MonoBehaviour
     private bool setAtAwake = true;
     public void Awake()
     {
-        SetVolume(volume);
+        if (setAtAwake)
+            SetVolume(volume);
     }
 
     public void SetVolume(float volume)

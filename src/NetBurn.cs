@@ -22,7 +22,7 @@ public class NetBurn : MonoBehaviour
   private bool editor_alwaysBurn;
 
   
-	public void Start()
+	public void OnEnable()
   {
     Entry.Instance.scoreManager.OnScore += ScoreManager_OnScore;
   }

@@ -7,6 +7,10 @@ public class NewBackgroundNotificationController : MonoBehaviour {
         SpinBallController.OnUnlockedNewBall += SpinBallController_OnUnlockedNewBall;
     }
 
+    public void OnDestroy() {
+        SpinBallController.OnUnlockedNewBall -= SpinBallController_OnUnlockedNewBall;
+    }
+
 	void SpinBallController_OnUnlockedNewBall(int ballId) {
 	    notificationObject.SetActive(Entry.Instance.backgroundManager.IsNewBackgroundAvailable);
 	}

@@ -16,6 +16,12 @@ public class NewBallNotificationController : MonoBehaviour {
 
     }
 
+    public void OnDestroy() {
+
+        SpinBallController.OnUnlockedNewBall -= SpinBallController_OnUnlockedNewBall;
+
+    }
+
     private void SpinBallController_OnUnlockedNewBall(int ballId) {
 
         notificationObject.SetActive(Entry.Instance.ballsManager.Data.NewBallsCount > 0);

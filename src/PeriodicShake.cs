@@ -1,7 +1,7 @@
 /*
  * Shakes the main camera along a smooth sine and cosine path for duration seconds, then restores
- * its position. PlayShake stops any running shake first, so a new call restarts the shake instead
- * of stacking. Ticking test in the Inspector plays one.
+ * its position. PlayShake stops any running shake first and puts the camera back, so a new call
+ * restarts the shake instead of stacking. Ticking test in the Inspector plays one.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -16,9 +16,19 @@ public class PeriodicShake : MonoBehaviour {
     public float speed = 3.0f;
     public float magnitude = 0.1f;
 
+    private bool shaking;
+
+    private Vector3 originalCamPos;
+
     public void PlayShake() {
 
         StopAllCoroutines();
+        // A shake cut short puts the camera back before the next one records its position.
+        if (shaking) {
+
+            Camera.main.transform.position = originalCamPos;
+
+        }
         // The coroutine is started by name, so it must stay named Shake.
         StartCoroutine("Shake");
 
@@ -38,12 +48,14 @@ public class PeriodicShake : MonoBehaviour {
 
     private IEnumerator Shake() {
 
+        shaking = true;
+
         float elapsed = 0.0f;
 
         float randomStartX = Random.Range(-1000.0f, 1000.0f);
         float randomStartY = Random.Range(-1000.0f, 1000.0f);
 
-        Vector3 originalCamPos = Camera.main.transform.position;
+        originalCamPos = Camera.main.transform.position;
 
         while (elapsed < duration) {
 
@@ -63,13 +75,15 @@ public class PeriodicShake : MonoBehaviour {
             x *= magnitude * damper;
             y *= magnitude * damper;
 
-            Camera.main.transform.position = new Vector3(x, y, originalCamPos.z);
+            Camera.main.transform.position = new Vector3(x, y, 0) + originalCamPos;
 
             yield return null;
 
         }
 
         Camera.main.transform.position = originalCamPos;
+
+        shaking = false;
 
     }
 

@@ -1,8 +1,8 @@
 /*
  * Shakes the main camera with noise-driven x and y offsets for a set duration, then restores its
  * position. Callers use the default parameters or pass their own. While a shake runs, the shaking
- * flag blocks new ones until the coroutine clears it at the end. Ticking test in the Inspector
- * plays the default shake.
+ * flag blocks new ones until the coroutine clears it at the end, or OnEnable does after a disable
+ * cut the shake short. Ticking test in the Inspector plays the default shake.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -21,6 +21,21 @@ public class PerlinShake : MonoBehaviour {
     public bool test;
 
     private bool shaking;
+
+    private Vector3 originalCamPos;
+
+    public void OnEnable() {
+
+        // A shake cut short when the object was disabled puts the camera back and lets new ones in.
+        if (shaking) {
+
+            Camera.main.transform.position = originalCamPos;
+
+            shaking = false;
+
+        }
+
+    }
 
     public void PlayShakeDefault() {
 
@@ -65,7 +80,7 @@ public class PerlinShake : MonoBehaviour {
         shaking = true;
 
         float elapsed = 0.0f;
-        Vector3 originalCamPos = Camera.main.transform.position;
+        originalCamPos = Camera.main.transform.position;
 
         float randomStart = Random.Range(-1000.0f, 1000.0f);
 

@@ -1,6 +1,7 @@
 /*
- * Moves the main camera to a fresh random x and y every frame for duration seconds, then restores
- * its position. PlayShake stops any running shake first, so repeated calls restart it.
+ * Moves the main camera by a fresh random x and y offset every frame for duration seconds, then
+ * restores its position. PlayShake stops any running shake first and puts the camera back, so
+ * repeated calls restart it.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -13,9 +14,19 @@ public class RandomShake : MonoBehaviour {
     public float duration = 0.5f;
     public float magnitude = 0.1f;
 
+    private bool shaking;
+
+    private Vector3 originalCamPos;
+
     public void PlayShake() {
 
         StopAllCoroutines();
+        // A shake cut short puts the camera back before the next one records its position.
+        if (shaking) {
+
+            Camera.main.transform.position = originalCamPos;
+
+        }
         // The coroutine is started by name, so it must keep the name Shake.
         StartCoroutine("Shake");
 
@@ -33,8 +44,10 @@ public class RandomShake : MonoBehaviour {
 
     private IEnumerator Shake() {
 
+        shaking = true;
+
         float elapsed = 0.0f;
-        Vector3 originalCamPos = Camera.main.transform.position;
+        originalCamPos = Camera.main.transform.position;
 
         while (elapsed < duration) {
 
@@ -53,13 +66,15 @@ public class RandomShake : MonoBehaviour {
             x *= magnitude * damper;
             y *= magnitude * damper;
 
-            Camera.main.transform.position = new Vector3(x, y, originalCamPos.z);
+            Camera.main.transform.position = new Vector3(x, y, 0) + originalCamPos;
 
             yield return null;
 
         }
 
         Camera.main.transform.position = originalCamPos;
+
+        shaking = false;
 
     }
 

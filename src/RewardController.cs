@@ -8,6 +8,10 @@ public class RewardController : MonoBehaviour {
 		SpinBallController.OnUnlockedNewBall += SpinBallController_OnUnlockedNewBall;
 	}
 
+	public void OnDestroy() {
+		SpinBallController.OnUnlockedNewBall -= SpinBallController_OnUnlockedNewBall;
+	}
+
 	private void SpinBallController_OnUnlockedNewBall(int ballId) {
 		UpdateRewardVisibility();
 	}

@@ -3,8 +3,8 @@
  * subscribes to the score and stage events, the score handler picks a new-record or a trick-shot
  * coroutine, and both coroutines fill the shared trick-shot and combo texts, then hide them again.
  * A trick shot slides in from the left, pauses at the center and leaves to the right. A new record
- * appears at the center with confetti and a zoom animation. Entering the Freezing stage stops any
- * running banner and hides its texts.
+ * appears at the center with confetti and a zoom animation. A new banner, or entering the Freezing
+ * stage, stops any running banner and hides its texts.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -88,10 +88,12 @@ public class TrickShotDisplayer : MonoBehaviour
         // trick shot instead, or nothing if there is no trick shot.
         if (newHighScoreBegin && Entry.Instance.scoreManager.CurrentScore >= minHighScoreToShowConfetti)
         {
+            CancelShowingTrickShot();
             StartCoroutine(ShowNewRecord(comboString, onFireBegin));
         }
         else if (finalTrickShot != TrickShot.None)
         {
+            CancelShowingTrickShot();
             StartCoroutine(ShowTrickShot(TrickShotsNames.GetName(finalTrickShot).ToUpper(), comboString, onFireBegin));
         }
     }

@@ -118,9 +118,10 @@ public class JobTests
     public void Job06_PracticeModeAfterItsPurchase()
     {
         const string again = "click PracticeNoWind\nfocus off\nclick Quit\nclick Play\nclick PracticeClose\n";
-        var s = Fresh("click Mode\nclick Mode\nclick Mode\nclick BuyPractice\nshow\n" + Panel("UnlockPractice") + "click Play\nshow\n"
+        var play = new Play();
+        var s = Run(play, "click Mode\nclick Mode\nclick Mode\nclick BuyPractice\nshow\n" + Panel("UnlockPractice") + "click Play\nshow\n"
             + "click PracticeClose\nbasket\nwait 10\nshow\nfocus off\nclick Quit\nshow\n" + Panel("TestScores") + "click Play\nclick PracticeClose\nshow\n"
-            + again + "click PracticeNoWind\nfocus off\nclick Quit\nclick Play\nshow\nclick PracticeWind\nshow\n");
+            + again + "click PracticeNoWind\nfocus off\nclick Quit\nclick Play\nshow\nclick PracticeWind\nshow\n", Seed(1));
         In(s[0], "ModeText: MODE: PRACTICE", "PracticePrice: $0.99", "[store] purchase of practice_mode declined");
         Out(s[0], "\n  Play [button]", "BestScore");
         In(s[1], "PracticeTutorial: PRACTICE: NO CLOCK, NO SCORE");
@@ -133,6 +134,17 @@ public class JobTests
         Out(s[5], "PracticeTutorial");
         In(s[6], "stage: Playing");
         Out(s[6], "wind: (0.00, 0.00)");
+        // A hoop enabled again in Practice drops a coin it still carries.
+        Type detector = play.Scripts.GetType("ScoreDetector"), spawner = play.Scripts.GetType("CoinSpawner");
+        dynamic hoop = Objects(play).Last(o => o.activeInHierarchy && o.GetComponent(detector) != null);
+        dynamic coin = spawner.GetField("coinObject", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(hoop.GetComponent(spawner));
+        for (int i = 0; i < 8; i++)
+        {
+            coin.SetActive(true);
+            hoop.SetActive(false);
+            hoop.SetActive(true);
+            Assert.False((bool)coin.activeSelf);
+        }
     }
 
     [Fact]

@@ -19,6 +19,9 @@ public class MoreJobTests
     // What the n-th show printed, and what came after it up to the next show (0: all before the first).
     static string Show(Play p, int n) { return p.Output.Split("> show")[n]; }
     static int Count(string s, string part) { return s.Split(part).Length - 1; }
+    // A setup that runs the scene as on an iPhone.
+    static readonly Action<Assembly, Assembly> IPhone = (engine, _) => engine.GetType("UnityEngine.Application").GetProperty("platform")
+        .SetValue(null, Enum.Parse(engine.GetType("UnityEngine.RuntimePlatform"), "IPhonePlayer"));
 
     [Fact] // 16
     public void BackgroundsUnlockByBallsAndSelectionIsSaved()
@@ -56,6 +59,8 @@ public class MoreJobTests
         p.Has("[achievement] achievement_off_the_board 10\n");
         p.Has("[achievement] achievement_combo 100\n");
         Assert.Equal(4, Count(p.Output, "achievement_combo")); // completed at combo 5: combo 6 is not reported
+        // On an iPhone the Game Center ids are reported.
+        Play.Fresh(TwoGames + B, IPhone).Has("[achievement] achievement_baskets_ios 1\n");
     }
 
     [Fact] // 19
@@ -64,6 +69,7 @@ public class MoreJobTests
         var p = Play.Fresh(TestScores + "click Play\n" + Rep(B, 3) + Home + "click Play\n" + B + "focus off\nclick Quit\n");
         p.Has("[leaderboard] leaderboard_arcade 150\n[leaderboard] leaderboard_time 100\n[leaderboard] leaderboard_wind 50\n[leaderboard] leaderboard_combo 3\n");
         Assert.Equal(4, Count(p.Output, "[leaderboard]"));
+        Play.Fresh(TwoGames, IPhone).Has("[leaderboard] leaderboard_arcade_ios 1\n");
     }
 
     [Fact] // 20
@@ -143,6 +149,11 @@ public class MoreJobTests
         Assert.Equal("ARCADE", (string)Obj(p, "ShareMode").GetComponent(text).text);
         Assert.Equal("3", (string)Obj(p, "ShareScore").GetComponent(text).text);
         Assert.Equal("Ball 1", (string)Obj(p, "ShareBall").GetComponent(image).sprite.name);
+        // The next game releases the card.
+        dynamic card = ((dynamic)p.Find("WellaZo.ScreenshotSharer")).CapturedScreenshot;
+        ((dynamic)p.Static("Entry", "Instance")).gameStages.StartGame();
+        p.Call("UnityEngine.Host", "Step", 1f / 60);
+        Assert.True(card.Equals(null));
     }
 
     [Fact] // 25
@@ -258,12 +269,16 @@ public class MoreJobTests
         colour.Set();
         float max = Math.Max(image.color.r, Math.Max(image.color.g, image.color.b)), min = Math.Min(image.color.r, Math.Min(image.color.g, image.color.b));
         Assert.True(max == 1f && min < 0.01f);
+        // Away from the origin, the camera shakes in place; a shake played again midway still ends where the camera was.
+        camera.position = (dynamic)Activator.CreateInstance(type("UnityEngine.Vector3"), 1f, 2f, -10f);
         var start = camera.position.ToString();
         foreach (dynamic shake in new[] { periodic, random })
         {
             shake.PlayShake();
             p.Call("UnityEngine.Host", "Step", 1f / 60);
             Assert.NotEqual(start, camera.position.ToString());
+            Assert.True(Math.Abs(camera.position.x - 1) <= 0.1 && Math.Abs(camera.position.y - 2) <= 0.1);
+            shake.PlayShake();
             for (int i = 0; i < 40; i++) p.Call("UnityEngine.Host", "Step", 1f / 60);
             Assert.Equal(start, camera.position.ToString());
         }

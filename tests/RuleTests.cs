@@ -301,6 +301,18 @@ public class RuleTests
         Out(s[3], "NewBallNotice");
     }
 
+    // The reward bar, the notices and the balls scroller stop listening for unlocked balls once destroyed.
+    [Fact]
+    public void DestroyedControllersStopListeningForUnlocks()
+    {
+        var p = Play.Fresh("click Balls\nclick BallsBack\n");
+        var controllers = new[] { "RewardController", "NewBallNotificationController", "NewBackgroundNotificationController", "BallScrollerController" }.Select(p.Find).ToList();
+        controllers.ForEach(c => p.Call("UnityEngine.Object", "Destroy", c));
+        Step(p, 0.1f);
+        var listeners = ((Delegate)p.Static("SpinBallController", "OnUnlockedNewBall"))?.GetInvocationList() ?? new Delegate[0];
+        Assert.DoesNotContain(listeners, l => controllers.Contains(l.Target));
+    }
+
     // The backgrounds notice comes only when a new ball raises the number of available backgrounds (2 and 4 balls past the first), and is saved.
     [Fact]
     public void SpinNoticesANewBackgroundOnlyWhenOneUnlocks()

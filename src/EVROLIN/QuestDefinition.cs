@@ -15,6 +15,6 @@ namespace EVROLIN {
         [SerializeField] public QuestCriteria criteria;
         [SerializeField] public QuestCriteriaType criteriaType;
 
-        public string Id => idAndroid;
+        public string Id => Application.platform == RuntimePlatform.IPhonePlayer ? id : idAndroid;
     }
 }

@@ -59,6 +59,9 @@ namespace FMod
 			if (interstitial != null)
 			{
 				interstitial.OnAdLoaded -= Interstitial_OnAdLoaded;
+				interstitial.OnAdOpening -= Interstitial_OnAdOpening;
+				interstitial.OnAdClosed -= Interstitial_OnAdClosed;
+				interstitial.Destroy();
 			}
 #endif
 		}

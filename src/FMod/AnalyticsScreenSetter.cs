@@ -1,7 +1,7 @@
 /*
- * Reports the named screen to Analytics whenever the component is enabled and clears its screen
- * class when it is disabled. Toggling the GameObject therefore tracks when that screen is entered
- * and left.
+ * Reports the named screen to Analytics whenever the component is enabled and, with
+ * clearScreenOnDisable set, clears its screen class when it is disabled. Toggling the GameObject
+ * therefore tracks when that screen is entered and left.
  */
 using UnityEngine;
 
@@ -20,7 +20,8 @@ namespace FMod
 
         public void OnDisable()
         {
-            Analytics.ClearScreen(screenClass);
+            if (clearScreenOnDisable)
+                Analytics.ClearScreen(screenClass);
         }
     }
 }

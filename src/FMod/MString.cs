@@ -15,9 +15,17 @@ namespace FMod
 
         public static implicit operator string(MString ms)
         {
-            // Always returns the android value; converting a null MString throws a
-            // NullReferenceException.
-            return ms.android;
+            // The value of the platform the game runs on, else the default; converting a null
+            // MString throws a NullReferenceException.
+            switch (Application.platform)
+            {
+                case RuntimePlatform.IPhonePlayer:
+                    return ms.iOS;
+                case RuntimePlatform.Android:
+                    return ms.android;
+                default:
+                    return ms.defaultValue;
+            }
         }
     }
 }

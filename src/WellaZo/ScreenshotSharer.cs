@@ -56,6 +56,7 @@ namespace WellaZo
 
         private void GameStages_OnStageChanged(GameStages.Stage oldStage, GameStages.Stage newStage) {
             if (newStage == GameStages.Stage.Playing && oldStage == GameStages.Stage.NotInGame) {
+                Destroy(capturedScreenshot);
                 capturedScreenshot = null;
             }
 

@@ -31,6 +31,9 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() { return loaded; }
 
+        // Releases the ad: it can no longer be shown.
+        public void Destroy() { loaded = false; }
+
         public void Show()
         {
             if (!loaded) return;
