@@ -21,9 +21,8 @@ public class BasketCheeringController : MonoBehaviour {
 
     private void ScoreManager_OnScore(ScoreDetector scoreDetector, ScoreDetector.ScoreType scoreType, int trickShots, TrickShot finalTrickShot, bool newHighScoreBegin, bool onFireBegin, ScoreAdditionalData additionalData) {
 
-        // The cast compares the enum with its zero value; any other value, or a new high score,
-        // passes true.
-        backgroundController.Cheer((int)finalTrickShot != 0 || newHighScoreBegin);
+        // Any trick shot, or a new high score, passes true.
+        backgroundController.Cheer(finalTrickShot != TrickShot.None || newHighScoreBegin);
 
     }
 

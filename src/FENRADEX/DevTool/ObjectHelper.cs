@@ -54,7 +54,7 @@ namespace FENRADEX.DevTool
             GameObject[] rootGameObjects = SceneManager.GetActiveScene().GetRootGameObjects();
             List<T> list = new List<T>();
             foreach (GameObject gameObject in rootGameObjects)
-                list.AddRange((IEnumerable<T>)gameObject.GetComponentsInChildren<T>(includeInactive));
+                list.AddRange(gameObject.GetComponentsInChildren<T>(includeInactive));
             return list.ToArray();
         }
     }

@@ -13,9 +13,9 @@ namespace FENRADEX.DevTool.SceneViewUtility
 
         protected override void DrawGizmos()
         {
-            // Casting the Vector2 values sets z to 0, so the box is a flat rectangle in the XY
-            // plane.
-            Gizmos.DrawWireCube(TargetTransform.position + (Vector3)offset, (Vector3)size);
+            // Turning the Vector2 values into Vector3 sets z to 0, so the box is a flat rectangle in
+            // the XY plane.
+            Gizmos.DrawWireCube(TargetTransform.position + (Vector3)offset, size);
         }
     }
 }
