@@ -39,7 +39,7 @@ public class FanEffectController : MonoBehaviour
 
     private void SetFanSpeed()
     {
-        float radZAngle = ballFlapper.LeftWind.magnitude * fanSpeedFactor;
-        fanRotator.AngularSpeed = new Vector3(0, 0, radZAngle);
+        float zAngularSpeed = ballFlapper.LeftWind.magnitude * fanSpeedFactor;
+        fanRotator.AngularSpeed = new Vector3(0, 0, zAngularSpeed);
     }
 }

@@ -32,7 +32,7 @@ public class HoopsSpawner : MonoBehaviour
     bool isInstanceOnLeft = !this.IsLastHoopLeft;
     float x = isInstanceOnLeft ? ScreenWidth.MinX : ScreenWidth.MaxX;
     float y = Random.Range(minY, maxY);
-    float iX = isInstanceOnLeft ? -1 : 1;
+    float scaleX = isInstanceOnLeft ? -1 : 1;
 
     var position = hoopInstance.transform.position;
     position.x = x;
@@ -40,7 +40,7 @@ public class HoopsSpawner : MonoBehaviour
     hoopInstance.transform.position = position;
 
     var hoopInstanceScale = hoopInstance.transform.localScale;
-    hoopInstanceScale.x = iX;
+    hoopInstanceScale.x = scaleX;
     hoopInstance.transform.localScale = hoopInstanceScale;
 
     hoopInstance.SetActive(true);

@@ -8,7 +8,7 @@ using UnityEngine;
 public class ParticleSystemUnscaledTime : MonoBehaviour
 {
     ParticleSystem particleSystem;
-    bool isStimulating;
+    bool isSimulating;
     private void Awake()
     {
         particleSystem = GetComponent<ParticleSystem>();
@@ -16,10 +16,10 @@ public class ParticleSystemUnscaledTime : MonoBehaviour
 
     private void Update()
     {
-        //when Time.timeScale == 0 stimulate the particle
+        //when Time.timeScale == 0 simulate the particle
         if (Time.timeScale < 0.01f)
         {
-            isStimulating = true;
+            isSimulating = true;
             //not same, but will look like:
             particleSystem.Simulate(Time.unscaledDeltaTime, true, false);
         }
@@ -27,9 +27,9 @@ public class ParticleSystemUnscaledTime : MonoBehaviour
         {
             // The flag makes Play run only on the first frame after a pause, handing the system
             // back to normal simulation.
-            if (isStimulating)
+            if (isSimulating)
             {
-                isStimulating = false;
+                isSimulating = false;
                 particleSystem.Play();
             }
         }

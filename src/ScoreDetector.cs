@@ -202,8 +202,8 @@ public class ScoreDetector : MonoBehaviour {
 	}
 
 	private bool IsCleanShot() {
-		var timeSinceEnterBolt = Time.time - this.lastTimeEnterDirtyBar;
-		return timeSinceEnterBolt >= this.minCleanTime;
+		var timeSinceEnterDirtyBar = Time.time - this.lastTimeEnterDirtyBar;
+		return timeSinceEnterDirtyBar >= this.minCleanTime;
 	}
 
 	private bool IsFastPace() {

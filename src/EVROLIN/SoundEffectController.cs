@@ -8,17 +8,17 @@ namespace EVROLIN{
         {
             audioSource = GetComponent<AudioSource>();
             audioSource.mute = !EVROLIN.SoundManager.EffectOn;
-            EVROLIN.SoundManager.OnAudioSettingChange += SoundManager_OnSoundSettingChange;
+            EVROLIN.SoundManager.OnAudioSettingChange += SoundManager_OnAudioSettingChange;
         }
 
-        private void SoundManager_OnSoundSettingChange()
+        private void SoundManager_OnAudioSettingChange()
         {
             audioSource.mute = !EVROLIN.SoundManager.EffectOn;
         }
 
         public void OnDestroy()
         {
-            EVROLIN.SoundManager.OnAudioSettingChange -= SoundManager_OnSoundSettingChange;
+            EVROLIN.SoundManager.OnAudioSettingChange -= SoundManager_OnAudioSettingChange;
         }
     }
 }
