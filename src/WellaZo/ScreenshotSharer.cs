@@ -128,8 +128,7 @@ namespace WellaZo
 
             Analytics.LogEvent("ShowShareNative", 1f, null);
 
-            string formattedMessage = shareMessage;
-            formattedMessage = formattedMessage.Replace("[score]", Entry.Instance.scoreManager.CurrentScore.ToString());
+            string formattedMessage = shareMessage.Replace("[score]", Entry.Instance.scoreManager.CurrentScore.ToString());
 
             MobileNativeShare.ShareTexture2D(CapturedScreenshot, screenshotFilename, formattedMessage, string.Empty);
         }
