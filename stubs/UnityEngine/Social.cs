@@ -1,4 +1,4 @@
-// Stand-in for Unity's social platform API (leaderboards and achievements): a local sign-in that succeeds; reports are kept in memory and printed.
+// Stand-in for Unity's social platform API (leaderboards and achievements): a local sign-in that succeeds; achievement progress is kept in memory; reports are printed.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -12,13 +12,11 @@ namespace UnityEngine
     {
         private static readonly LocalUser user = new LocalUser();
         internal static readonly Dictionary<string, double> progress = new Dictionary<string, double>();
-        private static readonly Dictionary<string, long> scores = new Dictionary<string, long>();
 
         public static ILocalUser localUser { get { return user; } }
 
         public static void ReportScore(long score, string board, Action<bool> callback)
         {
-            scores[board] = score;
             Console.WriteLine("[leaderboard] " + board + " " + score);
             if (callback != null) callback(true);
         }
